@@ -27,7 +27,8 @@ public static class FDExt
 	public static Vector3 ClampAB(this Vector3 _v, Vector3 _one, Vector3 _two)
 	{
 		var
-			min = Vector3.Min(_one, _two),
+			min = Vector3.Min(_one, _two);
+		var
 			max = Vector3.Max(_one, _two);
 
 		return Vector3.Max(Vector3.Min(_v, max), min);
@@ -104,7 +105,8 @@ public static class FDExt
 		// Затем преобразуем из мировых в координаты, указанного Transform _new
 
 		var
-			m = _new == null ? Matrix4x4.identity : _new.worldToLocalMatrix,
+			m = _new == null ? Matrix4x4.identity : _new.worldToLocalMatrix;
+		var
 			newBounds = new Bounds(m.MultiplyPoint(_local.TransformPoint(_bounds.center)), Vector3.zero);
 
 		// not the best algorithm, but it works in most of the cases

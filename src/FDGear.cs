@@ -89,7 +89,8 @@ public class FDGear : MonoBehaviour {
 	void LateUpdate () {
 		if(!ConnectedTo || UseClicks) {
 			var
-				currentRotation = transform.localEulerAngles,
+				currentRotation = transform.localEulerAngles;
+			var
 				deltaRotation = currentRotation - prevRotation;
 			
 			// DeltaAngle unwraps the euler jump at 0/360 into a small signed step.

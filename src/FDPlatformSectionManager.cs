@@ -8,8 +8,7 @@ public class FDPlatformSectionManager : MonoBehaviour {
 	public IFDSection WebPlayer;
 
 	/// <summary>
-	/// Activates the section assigned to the running platform. WebPlayer is never selected, so on
-	/// that platform only the warning is logged.
+	/// Activates the section assigned to the running platform; WebPlayer is the WebGL one.
 	/// </summary>
 	void Awake() {
 		var m = (IFDSection)null;
@@ -18,6 +17,7 @@ public class FDPlatformSectionManager : MonoBehaviour {
 			case RuntimePlatform.WindowsPlayer: m = WindowsPlayer; break;
 			case RuntimePlatform.Android: m = Android; break;
 			case RuntimePlatform.WSAPlayerARM: m = WSAPlayerARM; break;
+			case RuntimePlatform.WebGLPlayer: m = WebPlayer; break;
 		}
 		// An unassigned platform logs a warning and activates nothing.
 		if(m == null) {

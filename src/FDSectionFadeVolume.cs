@@ -24,15 +24,17 @@ public class FDSectionFadeVolume : IFDSection {
 	}
 
 	protected override void ActivationInstant() {
-		// StopCoroutine by name only stops coroutines started by name; CFade is started with an
-		// IEnumerator, so a fade in progress keeps running here.
+		// StopCoroutine by name stops nothing, as CFade is started with an IEnumerator; the new
+		// currentTarget is what ends a fade in progress.
 		StopCoroutine("CFade");
+		volume = currentTarget = ActiveVolume;
 		SetVolume(ActiveVolume);
 		SwitchObjects(true);
 	}
 
 	protected override void DeactivationInstant() {
 		StopCoroutine("CFade");
+		volume = currentTarget = UnactiveVolume;
 		SetVolume(UnactiveVolume);
 		SwitchObjects(false);
 	}
@@ -76,7 +78,7 @@ public class FDSectionFadeVolume : IFDSection {
 		if(currentTarget > 0)
 			SwitchObjects(true);
 
-		// The volume field starts at 0 and is updated only by fades, so the first fade always
+		// The volume field starts at 0 and is set by fades and the instant paths, so a first fade
 		// starts from silence whatever the sources were set to.
 		while(volume != currentTarget) {
 			if(currentTarget != _target)

@@ -97,7 +97,7 @@ public class FDSectionManager : MonoBehaviour {
 			if(index < 0)
 				index += Sections.Length;
 		} else if(_userShift)
-			index = Mathf.Clamp(index, 0, Sections.Length);
+			index = Mathf.Clamp(index, 0, Sections.Length - 1);
 
 		var lastIndex = currentIndex;
 		currentIndex = index;

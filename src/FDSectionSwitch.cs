@@ -60,9 +60,7 @@ public class FDSectionSwitch : MonoBehaviour {
 					case FDSectionSwitchMode.Default: TargetManager.Default(false); break;
 					case FDSectionSwitchMode.Next: TargetManager.Next(); break;
 					case FDSectionSwitchMode.Previous: TargetManager.Previous(); break;
-					// Offset uses Switch rather than Shift, so the result is not clamped when the
-					// manager is not cycled.
-					case FDSectionSwitchMode.Offset: TargetManager.Switch(TargetManager.CurrentActiveIndex + IndexForTargetOrShift); break;
+					case FDSectionSwitchMode.Offset: TargetManager.Shift(IndexForTargetOrShift); break;
 					case FDSectionSwitchMode.Target: TargetManager.Switch(IndexForTargetOrShift); break;
 					case FDSectionSwitchMode.Section: TargetManager.Switch(TargetSection); break;
 

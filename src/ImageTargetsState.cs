@@ -3,7 +3,8 @@ using Vuforia;
 using UnityEngine.Events;
 
 /// <summary>
-/// Both methods are empty, so the found and lost events are never raised here.
+/// _i of TargetsStatusCheck is the number of targets tracked now: OnTargetsFound fires when targets
+/// appear and OnTargetsLost when none are left.
 /// </summary>
 public class ImageTargetsState : MonoBehaviour
 {
@@ -17,5 +18,15 @@ public class ImageTargetsState : MonoBehaviour
 
 	public void TargetsStatusCheck(int _i)
 	{
+		if (_i > 0 && !isTargets)
+		{
+			isTargets = true;
+			OnTargetsFound.Invoke();
+		}
+		else if (_i <= 0 && isTargets)
+		{
+			isTargets = false;
+			OnTargetsLost.Invoke();
+		}
 	}
 }

@@ -10,11 +10,17 @@ public class ImageUpdate : MonoBehaviour {
     Sprite ScreenshotSprite;
 
     /// <summary>
-    /// Does nothing without a sprite. Otherwise it locks autorotation to the current orientation,
-    /// so the image keeps the layout it was taken in.
+    /// Makes the sprite of the current screenshot, and does nothing before the first one. Otherwise
+    /// it locks autorotation to the current orientation, so the image keeps the layout it was taken in.
     /// </summary>
     public void UpdateScreenshot()
     {
+        var texture = ScreenshotCreator.CurrentScreenshotTexture;
+        if (texture != null)
+        {
+            ScreenshotSprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        }
+
         if (ScreenshotSprite == null)
         {
             return;
