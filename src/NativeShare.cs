@@ -38,7 +38,7 @@ public class NativeShare : MonoBehaviour
     {
         // The name holds only day of month and time, so two captures in the same second share a
         // name and the later one overwrites.
-        return Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("Screenshot_ddHHmmss") + ".png");
+        return Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("'Screenshot_'ddHHmmss") + ".png");
     }
 
     public void ShareScreenshot()

@@ -64,6 +64,7 @@ public class PictureTests : Scene {
 			Frames(3);
 		});
 		var file = Directory.GetFiles(folder).Single();
+		Assert.Matches(@"Screenshot_\d{8}\.png$", file);
 		Assert.Equal(0xFF, File.ReadAllBytes(file)[0]);
 		var texture = FDFile.LoadTextureFromFile(file);
 		Assert.Equal((40, 15), (texture.width, texture.height));

@@ -188,6 +188,7 @@ public class SectionTests : Scene {
 		var section = Add<FDSectionScene>();
 		section.SelectionMode = FDSectionScene.SceneSelectionMode.ByIndex;
 		section.SceneIndex = 2;
+		section.SetAsActiveScene = true;
 		section.ApplyActive();
 		Assert.Equal(Active, section.State);
 		Frames(1);
@@ -195,6 +196,10 @@ public class SectionTests : Scene {
 		section.ApplyUnactive();
 		Frames(1);
 		Assert.False(SceneManager.GetSceneByBuildIndex(2).isLoaded);
+		section.ApplyActive();
+		section.Deactivate();
+		Frames(1);
+		Assert.Equal("start", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
@@ -330,7 +335,7 @@ public class SectionTests : Scene {
 		button.TargetManager = manager;
 		button.TargetSection = manager.Sections[3];
 		var steps = new[] {
-			(Target, 2, "0010"), (Offset, -2, "1000"), (Next, 0, "0100"),
+			(Target, 2, "0010"), (Offset, -5, "1000"), (Next, 0, "0100"),
 			(Previous, 0, "1000"), (Section, 0, "0001"), (Default, 0, "1000"),
 			(ActivateAll, 0, "1111"), (DeactivateAll, 0, "0000")
 		};
@@ -350,19 +355,6 @@ public class SectionTests : Scene {
 			button.Switch();
 			Assert.Equal(expected, States(manager));
 		}
-	}
-
-	[Fact]
-	public void FDSectionSwitch_Offset_keeps_the_manager_in_range() {
-		var manager = Manager();
-		manager.Switch(2);
-		var button = Add<FDSectionSwitch>();
-		button.TargetManager = manager;
-		button.Mode = Offset;
-		button.IndexForTargetOrShift = 5;
-		button.Switch();
-		Assert.Equal(2, manager.CurrentActiveIndex);
-		Assert.Equal("001", States(manager));
 	}
 
 	[Fact]

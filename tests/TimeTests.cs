@@ -42,6 +42,14 @@ public class TimeTests : Scene {
 	}
 
 	[Fact]
+	public void FDTimer_Realtime_keeps_its_interval_with_long_frames() {
+		var timer = Timer(FDTimer.FDTimerMode.Repeat, out var log);
+		timer.Realtime = true;
+		Frames(10, .05f);
+		Assert.Equal(4, log.Count);
+	}
+
+	[Fact]
 	public void Job14_DelayedEvent_after_the_delay() {
 		var delayed = Add<DelayedEvent>(false);
 		delayed.DefaultDelay = .1f;

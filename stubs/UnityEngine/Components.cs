@@ -200,7 +200,7 @@ namespace UnityEngine {
 	public class AndroidJavaObject {
 		private readonly string className;
 
-		public AndroidJavaObject(string _className, params object[] _args) {
+		public AndroidJavaObject(string _className) {
 			className = _className;
 		}
 

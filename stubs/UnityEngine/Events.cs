@@ -15,10 +15,6 @@ namespace UnityEngine.Events {
 			calls.Add(_call);
 		}
 
-		public void RemoveListener(UnityAction _call) {
-			calls.Remove(_call);
-		}
-
 		public void Invoke() {
 			foreach(var call in calls.ToArray())
 				call();
@@ -31,10 +27,6 @@ namespace UnityEngine.Events {
 
 		public void AddListener(UnityAction<T0> _call) {
 			calls.Add(_call);
-		}
-
-		public void RemoveListener(UnityAction<T0> _call) {
-			calls.Remove(_call);
 		}
 
 		public void Invoke(T0 _arg0) {

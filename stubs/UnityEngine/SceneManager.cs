@@ -75,8 +75,14 @@ namespace UnityEngine.SceneManagement {
 			return active;
 		}
 
-		public static void SetActiveScene(Scene _scene) {
+		/// <summary>
+		/// A scene that is not loaded is refused and the active scene stays.
+		/// </summary>
+		public static bool SetActiveScene(Scene _scene) {
+			if(!_scene.isLoaded)
+				return false;
 			active = _scene;
+			return true;
 		}
 	}
 }

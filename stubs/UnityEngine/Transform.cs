@@ -14,7 +14,6 @@ namespace UnityEngine {
 
 		public Vector3 localEulerAngles {
 			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 position {
@@ -42,13 +41,15 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Host: local position, rotation and scale stay as they are.
+		/// Host: the world position and rotation stay as they are, as in Unity.
 		/// </summary>
 		public void SetParent(Transform _parent) {
 			var was = gameObject.activeInHierarchy;
+			var (worldPosition, worldRotation) = (position, rotation);
 			parent?.children.Remove(this);
 			parent = _parent;
 			_parent?.children.Add(this);
+			(position, rotation) = (worldPosition, worldRotation);
 			Engine.Changed(gameObject, was);
 		}
 
