@@ -83,13 +83,19 @@ public class FDTimer : MonoBehaviour
 	[Serializable]
 	public class FDTimerEvent : UnityEvent{};
 	
+	void Update()
+	{
+		if (Realtime)
+			FixedUpdate();
+	}
+
 	/// <summary>
-	/// Runs in FixedUpdate, so time advances in physics steps; with Realtime the unscaled delta is
-	/// added once per fixed step instead.
+	/// Runs in FixedUpdate, so time advances in physics steps; with Realtime it runs in Update
+	/// instead and adds the unscaled frame time, as fixed steps follow Time.timeScale.
 	/// </summary>
 	void FixedUpdate()
 	{
-		if (running)
+		if (running && Realtime != Time.inFixedTimeStep)
 		{
 			// Any held key resets the cycle and skips the rest of this step, so the timer never
 			// fires while input continues.
@@ -109,7 +115,7 @@ public class FDTimer : MonoBehaviour
 			{
 				// Keeps the overshoot so cycles don't drift, e.g. time 1.25 with interval 1 leaves
 				// 0.25.
-				time = time % CurrentInterval;
+				time = CurrentInterval > 0 ? time % CurrentInterval : 0;
 
 				// interval is passed
 				switch (Mode)

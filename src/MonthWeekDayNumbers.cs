@@ -36,12 +36,13 @@ public class MonthWeekDayNumbers : MonoBehaviour
         WeekOfMonthNumber = GetWeekOfMonth(date1);
         DayOfWeekNumber = dayOfTheWeek;
 
-        // Sunday (0) becomes day 7 and moves back one week, so a month whose 1st is a Sunday gives
-        // week 0 on that day.
+        // Sunday (0) becomes day 7; where weeks start on Sunday it also moves back one week, so a
+        // month whose 1st is a Sunday gives week 0 on that day.
         if (dayOfTheWeek == 0)
         {
             DayOfWeekNumber = 7;
-            WeekOfMonthNumber -= 1;
+            if (dfi.FirstDayOfWeek == DayOfWeek.Sunday)
+                WeekOfMonthNumber -= 1;
         }
 
 

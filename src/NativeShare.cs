@@ -56,7 +56,9 @@ public class NativeShare : MonoBehaviour
         // Listeners can hide or change UI before the frame that gets captured.
         OnPrepare.Invoke();
 
-        // Pixels are read only after rendering of the frame has finished.
+        // Pixels are read only after rendering of the frame has finished, and right after the
+        // masked render, so that no normal frame is drawn over it.
+        yield return new WaitForEndOfFrame();
         yield return new WaitForEndOfFrame();
 
         if (TargetCamera != null)
@@ -74,8 +76,6 @@ public class NativeShare : MonoBehaviour
 
             TargetCamera.enabled = true;
         }
-
-        yield return new WaitForEndOfFrame();
 
         // Read from the screen buffer, not from any render texture left active.
         Graphics.SetRenderTarget(null);

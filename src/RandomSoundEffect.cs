@@ -26,7 +26,7 @@ public class RandomSoundEffect : MonoBehaviour
     {
         if (isActiveAndEnabled)
         {
-            StopCoroutine("PlayRoutine");
+            StopAllCoroutines();
             StartCoroutine(PlayRoutine(_index));
         }
     }
@@ -35,7 +35,7 @@ public class RandomSoundEffect : MonoBehaviour
     {
         if (isActiveAndEnabled)
         {
-            StopCoroutine("PlayRoutine");
+            StopAllCoroutines();
             int index = prevIndex;
 
             // Picks again until the index differs from the last one. With fewer than two clips the

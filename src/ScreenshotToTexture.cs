@@ -26,6 +26,7 @@ public class ScreenshotToTexture : MonoBehaviour {
         int width = Screen.width;
         int height = Screen.height;
 
+        Destroy(CurrentScreenshotTexture);
         CurrentScreenshotTexture = new Texture2D(width, height);
         CurrentScreenshotTexture.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         CurrentScreenshotTexture.Apply();

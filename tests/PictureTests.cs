@@ -39,6 +39,10 @@ public class PictureTests : Scene {
 		Assert.Equal(1, screenshot.NonShareCanvasGroup.alpha);
 		Assert.Equal((32f, 48f), (update.Targetimage.sprite.rect.width, update.Targetimage.sprite.rect.height));
 		Assert.False(Screen.autorotateToLandscapeLeft);
+		var first = screenshot.CurrentScreenshotTexture;
+		screenshot.GetScreenshot();
+		Frames(1);
+		Assert.False(first);
 	}
 
 	static NativeShare Share(out string _folder) {

@@ -197,6 +197,8 @@ public class SectionTests : Scene {
 		Frames(1);
 		Assert.False(SceneManager.GetSceneByBuildIndex(2).isLoaded);
 		section.ApplyActive();
+		Frames(1);
+		SceneManager.SetActiveScene(SceneManager.GetSceneByBuildIndex(2));
 		section.Deactivate();
 		Frames(1);
 		Assert.Equal("start", SceneManager.GetActiveScene().name);

@@ -36,8 +36,8 @@ public class SoundTests : Scene {
 		}
 		for(var i = 0; i < 4; i++)
 			Play(effect.PlayRandom);
-		Play(() => effect.PlayIndex(1));
-		Assert.Equal(5, started);
+		Play(() => { effect.PlayIndex(0); effect.PlayIndex(1); });
+		Assert.Equal(6, started);
 		var longs = lengths.Select(l => l > 10).ToArray();
 		Assert.Equal(new[] { longs[0], !longs[0], longs[0], !longs[0], true }, longs);
 	}

@@ -42,10 +42,11 @@ public class TimeTests : Scene {
 	}
 
 	[Fact]
-	public void FDTimer_Realtime_keeps_its_interval_with_long_frames() {
+	public void FDTimer_Realtime_keeps_its_interval_while_time_stands() {
 		var timer = Timer(FDTimer.FDTimerMode.Repeat, out var log);
 		timer.Realtime = true;
-		Frames(10, .05f);
+		Time.timeScale = 0;
+		Frames(10, .045f);
 		Assert.Equal(4, log.Count);
 	}
 
