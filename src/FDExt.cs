@@ -26,10 +26,8 @@ public static class FDExt
 	/// </summary>
 	public static Vector3 ClampAB(this Vector3 _v, Vector3 _one, Vector3 _two)
 	{
-		var
-			min = Vector3.Min(_one, _two);
-		var
-			max = Vector3.Max(_one, _two);
+		var min = Vector3.Min(_one, _two);
+		var max = Vector3.Max(_one, _two);
 
 		return Vector3.Max(Vector3.Min(_v, max), min);
 	}
@@ -104,19 +102,15 @@ public static class FDExt
 		// То, что было в локальных координатах, преобразуем в мировые.
 		// Затем преобразуем из мировых в координаты, указанного Transform _new
 
-		var
-			m = _new == null ? Matrix4x4.identity : _new.worldToLocalMatrix;
-		var
-			newBounds = new Bounds(m.MultiplyPoint(_local.TransformPoint(_bounds.center)), Vector3.zero);
+		var m = _new == null ? Matrix4x4.identity : _new.worldToLocalMatrix;
+		var newBounds = new Bounds(m.MultiplyPoint(_local.TransformPoint(_bounds.center)), Vector3.zero);
 
 		// not the best algorithm, but it works in most of the cases
 		newBounds.Encapsulate(m.MultiplyPoint(_local.TransformPoint(_bounds.min)));
 		newBounds.Encapsulate(m.MultiplyPoint(_local.TransformPoint(_bounds.max)));
 		
-		var
-			min = _bounds.min;
-		var
-			max = _bounds.max;
+		var min = _bounds.min;
+		var max = _bounds.max;
 			
 		newBounds.Encapsulate(m.MultiplyPoint(_local.TransformPoint(new Vector3(min.x, min.y, max.z))));
 		newBounds.Encapsulate(m.MultiplyPoint(_local.TransformPoint(new Vector3(max.x, min.y, min.z))));

@@ -88,10 +88,8 @@ public class FDGear : MonoBehaviour {
 	/// </summary>
 	void LateUpdate () {
 		if(!ConnectedTo || UseClicks) {
-			var
-				currentRotation = transform.localEulerAngles;
-			var
-				deltaRotation = currentRotation - prevRotation;
+			var currentRotation = transform.localEulerAngles;
+			var deltaRotation = currentRotation - prevRotation;
 			
 			// DeltaAngle unwraps the euler jump at 0/360 into a small signed step.
 			storedAngle += Mathf.DeltaAngle(0, deltaRotation[(int) RotateAround]);

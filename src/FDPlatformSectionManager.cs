@@ -11,7 +11,7 @@ public class FDPlatformSectionManager : MonoBehaviour {
 	/// Activates the section assigned to the running platform; WebPlayer is the WebGL one.
 	/// </summary>
 	void Awake() {
-		var m = (IFDSection)null;
+		IFDSection m = null;
 		switch(Application.platform) {
 			case RuntimePlatform.WindowsEditor: m = WindowsEditor; break;
 			case RuntimePlatform.WindowsPlayer: m = WindowsPlayer; break;

@@ -55,19 +55,18 @@ public class FDSectionManager : MonoBehaviour {
 		if(Sections == null) Sections = new IFDSection[0];
 		// Keeps the existing order and appends child sections not yet listed, sorted by name;
 		// inactive children are not collected.
-		var newSections = Sections.Union(GetComponentsInChildren<IFDSection>(false).Where(sec => System.Array.IndexOf(Sections, sec) < 0).OrderBy(sec => sec.name)).ToArray();
-		Sections = newSections;
+		Sections = Sections.Union(GetComponentsInChildren<IFDSection>(false).Where(sec => System.Array.IndexOf(Sections, sec) < 0).OrderBy(sec => sec.name)).ToArray();
 	}
 
 	void Start() {
 		if(DefaultOnStart)
-			Default((CurrentActiveIndex < 0));
+			Default(CurrentActiveIndex < 0);
 	}
 
 	void OnEnable() {
 		Main = this;
 		if(DefaultOnEnable)
-			Default((CurrentActiveIndex < 0));
+			Default(CurrentActiveIndex < 0);
 	}
 
 	void OnDisable() {

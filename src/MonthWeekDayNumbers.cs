@@ -58,6 +58,6 @@ public class MonthWeekDayNumbers : MonoBehaviour
         while (_date.Date.AddDays(1).DayOfWeek != CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek)
             _date = _date.AddDays(1);
 
-        return (int)Math.Truncate((double)_date.Subtract(beginningOfMonth).TotalDays / 7f) + 1;
+        return (int)Math.Truncate(_date.Subtract(beginningOfMonth).TotalDays / 7f) + 1;
     }
 }
