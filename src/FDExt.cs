@@ -63,14 +63,14 @@ public static class FDExt
 	/// </summary>
 	public static Bounds TransformBounds(this Transform _t, Bounds _bounds)
 	{
-		var center = _t.localToWorldMatrix;
-		return new Bounds(center.MultiplyPoint3x4(_bounds.center), center.MultiplyVector(_bounds.size));
+		var matrix = _t.localToWorldMatrix;
+		return new Bounds(matrix.MultiplyPoint3x4(_bounds.center), matrix.MultiplyVector(_bounds.size));
 	}
 	
 	public static Bounds InverseTransformBounds(this Transform _t, Bounds _bounds)
 	{
-		var center = _t.worldToLocalMatrix;
-		return new Bounds(center.MultiplyPoint3x4(_bounds.center), center.MultiplyVector(_bounds.size));
+		var matrix = _t.worldToLocalMatrix;
+		return new Bounds(matrix.MultiplyPoint3x4(_bounds.center), matrix.MultiplyVector(_bounds.size));
 	}
 	
 	public static Bounds Scale(this Bounds _bounds, Vector3 _scale)
@@ -92,7 +92,7 @@ public static class FDExt
 	}
 	
 	/// <summary>
-	/// converts _bounds, relative to space transform _relative into their space, defined by _transform   
+	/// converts _bounds, relative to space transform _local into their space, defined by _new   
 	/// </summary>
 	/// <param name="_bounds"></param>
 	/// <param name="_local">Bound is relative to this.</param>

@@ -11,18 +11,18 @@ public class FDPlatformSectionManager : MonoBehaviour {
 	/// Activates the section assigned to the running platform; WebPlayer is the WebGL one.
 	/// </summary>
 	void Awake() {
-		IFDSection m = null;
+		IFDSection section = null;
 		switch(Application.platform) {
-			case RuntimePlatform.WindowsEditor: m = WindowsEditor; break;
-			case RuntimePlatform.WindowsPlayer: m = WindowsPlayer; break;
-			case RuntimePlatform.Android: m = Android; break;
-			case RuntimePlatform.WSAPlayerARM: m = WSAPlayerARM; break;
-			case RuntimePlatform.WebGLPlayer: m = WebPlayer; break;
+			case RuntimePlatform.WindowsEditor: section = WindowsEditor; break;
+			case RuntimePlatform.WindowsPlayer: section = WindowsPlayer; break;
+			case RuntimePlatform.Android: section = Android; break;
+			case RuntimePlatform.WSAPlayerARM: section = WSAPlayerARM; break;
+			case RuntimePlatform.WebGLPlayer: section = WebPlayer; break;
 		}
 		// An unassigned platform logs a warning and activates nothing.
-		if(m == null) {
+		if(section == null) {
 			Debug.LogWarning(string.Format("Platform [{0}] is not specified", Application.platform), this);
 		} else
-			m.Activate();
+			section.Activate();
 	}
 }

@@ -192,12 +192,12 @@ public class FDSectionManager : MonoBehaviour {
 	}
 
 	public void SwitchToRandom() {
-		var l = lastRandom;
+		var index = lastRandom;
 		// Draws again until the index differs from the previous random pick; with a single
 		// section, index 0 is used.
-		for(; l == lastRandom && Sections.Length > 1;  l = Random.Range(0, Sections.Length)) { }
-		InternalSwitch(l);
-		lastRandom = l;
+		for(; index == lastRandom && Sections.Length > 1;  index = Random.Range(0, Sections.Length)) { }
+		InternalSwitch(index);
+		lastRandom = index;
 	}
 
 	public void Switch(IFDSection _target) {

@@ -32,12 +32,12 @@ public class FDSectionToggle : IFDSection {
 		DeactivationEnd();
 	}
 
-	private void SetActive(bool _a) {
-		foreach(var a in Targets)
-			if(a != null)
-				a.SetActive(_a);
-		foreach(var i in InverseTargets)
-			if(i != null)
-				i.SetActive(!_a);
+	private void SetActive(bool _state) {
+		foreach(var target in Targets)
+			if(target != null)
+				target.SetActive(_state);
+		foreach(var inverseTarget in InverseTargets)
+			if(inverseTarget != null)
+				inverseTarget.SetActive(!_state);
 	}
 }

@@ -46,11 +46,11 @@ public class GlobalMessage : MonoBehaviour
 			OnMessageSend(_key);
 	}
 
-	void GlobalMessage_OnMessageSend(string obj)
+	void GlobalMessage_OnMessageSend(string _key)
 	{
 		UnityEvent callback = null;
 
-		if (callbacks.TryGetValue(obj, out callback))
+		if (callbacks.TryGetValue(_key, out callback))
 		{
 			callback.Invoke();
 		}

@@ -3,7 +3,7 @@ using Vuforia;
 using UnityEngine.Events;
 
 /// <summary>
-/// _i of TargetsStatusCheck is the number of targets tracked now: OnTargetsFound fires when targets
+/// _count of TargetsStatusCheck is the number of targets tracked now: OnTargetsFound fires when targets
 /// appear and OnTargetsLost when none are left.
 /// </summary>
 public class ImageTargetsState : MonoBehaviour
@@ -16,14 +16,14 @@ public class ImageTargetsState : MonoBehaviour
 	{
 	}
 
-	public void TargetsStatusCheck(int _i)
+	public void TargetsStatusCheck(int _count)
 	{
-		if (_i > 0 && !isTargets)
+		if (_count > 0 && !isTargets)
 		{
 			isTargets = true;
 			OnTargetsFound.Invoke();
 		}
-		else if (_i <= 0 && isTargets)
+		else if (_count <= 0 && isTargets)
 		{
 			isTargets = false;
 			OnTargetsLost.Invoke();

@@ -11,7 +11,7 @@ public class MonthWeekDayNumbers : MonoBehaviour
 
     public Text TargetText;
 
-    int MonthOFYearNumber;
+    int MonthOfYearNumber;
     int WeekOfMonthNumber;
     int DayOfWeekNumber;
 
@@ -22,7 +22,7 @@ public class MonthWeekDayNumbers : MonoBehaviour
     private void OnEnable()
     {
         GetMonthWeekDay();
-        TargetText.text = "Месяц: " + MonthOFYearNumber.ToString() + ", Неделя: " + WeekOfMonthNumber.ToString() + ", День: " + DayOfWeekNumber;
+        TargetText.text = "Месяц: " + MonthOfYearNumber.ToString() + ", Неделя: " + WeekOfMonthNumber.ToString() + ", День: " + DayOfWeekNumber;
     }
 
     void GetMonthWeekDay()
@@ -32,7 +32,7 @@ public class MonthWeekDayNumbers : MonoBehaviour
         Calendar cal = dfi.Calendar;
         
         int dayOfTheWeek = (int)cal.GetDayOfWeek(date1);
-        MonthOFYearNumber = cal.GetMonth(date1);
+        MonthOfYearNumber = cal.GetMonth(date1);
         WeekOfMonthNumber = GetWeekOfMonth(date1);
         DayOfWeekNumber = dayOfTheWeek;
 
